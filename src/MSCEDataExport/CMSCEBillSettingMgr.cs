@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -7,6 +9,8 @@ using Bentley.DgnPlatformNET;
 using Bentley.DgnPlatformNET.DgnEC;
 using Bentley.DgnPlatformNET.Elements;
 using Bentley.MstnPlatformNET;
+using FenteTec.Bill;
+using System.Windows.Forms;
 
 namespace MSCEDataExport
 {
@@ -28,6 +32,7 @@ namespace MSCEDataExport
         private Dictionary<string, SElementTypeBillData> m_dicIDToElementTypeBill = null;
         //构件类型ID → 此类型各构件的属性
         private Dictionary<string, List<Dictionary<string, string>>> m_dicIDToElements = null;
+        private Dictionary<string, List<SMergedBillQuantity>> m_dicLastBillQuantities = null;
 
         private Dictionary<string, List<string>> m_dicUnitDimension = new Dictionary<string, List<string>>();
         private Dictionary<string, List<BillCharacterCategory>> m_dicSpecCharacter = new Dictionary<string, List<BillCharacterCategory>>();
@@ -140,6 +145,7 @@ namespace MSCEDataExport
             }
             m_strDgnFileName = strDgnFileName;
             m_bDgnModelChanged = false;
+            m_dicLastBillQuantities = null;
             m_dicEleCatalogue = new Dictionary<string, SElementCatalogue>();
             m_dicIDToElementTypeBill = new Dictionary<string, SElementTypeBillData>();
             m_dicIDToElements = new Dictionary<string, List<Dictionary<string, string>>>();
@@ -225,6 +231,103 @@ namespace MSCEDataExport
                 }
             }
             return "";
+        }
+
+        /// <summary>
+        /// 计算式中的构件尺寸属性名（长名优先）替换为构件的属性值后按算术式求值；空计算式为0
+        /// </summary>
+        internal static double CalculateFormula(string strFormula, Dictionary<string, string> dicProperty)
+        {
+            if (string.IsNullOrEmpty(strFormula))
+            {
+                return 0;
+            }
+
+            string strExpression = strFormula;
+            foreach (var pairItem in dicProperty.Where(p => IsNumber(p.Value)).OrderByDescending(p => p.Key.Length))
+            {
+                strExpression = strExpression.Replace(pairItem.Key, "(" + pairItem.Value + ")");
+            }
+            return Convert.ToDouble(new DataTable().Compute(strExpression, ""), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// 计算各清单的工程量：清单编码 → 编码、名称、特征、单位相同的清单合并后的行
+        /// </summary>
+        public Dictionary<string, List<SMergedBillQuantity>> CalculateBillQuantities(bool bShowProgress, bool bReCalculate)
+        {
+            if (null == m_dicIDToElements)
+            {
+                MessageBox.Show("请先打开imodel文件并设置清单！", "工程量计算");
+                return null;
+            }
+            if (!bReCalculate && null != m_dicLastBillQuantities)
+            {
+                return m_dicLastBillQuantities;
+            }
+
+            if (bShowProgress)
+            {
+                CScrollBarMgr.GetInstance().StartScrollBar("工程量计算", "正在计算清单工程量...");
+            }
+
+            Dictionary<string, List<SMergedBillQuantity>> dicQuantities = new Dictionary<string, List<SMergedBillQuantity>>();
+            string strElementType = null, strCode = null, strFormula = null;
+            int nDone = 0;
+            try
+            {
+                foreach (var typeBill in m_dicIDToElementTypeBill)
+                {
+                    strElementType = typeBill.Key;
+                    foreach (var pairItem in typeBill.Value.m_CateTypeIDToBillData)
+                    {
+                        strCode = pairItem.Key;
+                        List<SMergedBillQuantity> vMerged;
+                        if (!dicQuantities.TryGetValue(strCode, out vMerged))
+                        {
+                            vMerged = new List<SMergedBillQuantity>();
+                            dicQuantities.Add(strCode, vMerged);
+                        }
+
+                        foreach (SCustomBillData bill in pairItem.Value)
+                        {
+                            strFormula = bill.strFormula;
+                            double dbQuantity = m_dicIDToElements[strElementType].Sum(e => CalculateFormula(strFormula, e));
+                            SMergedBillQuantity merged = vMerged.Find(m => m.strName == bill.strName && m.strCharacter == bill.strCharacter && m.strUnit == bill.strUnit);
+                            if (null == merged)
+                            {
+                                merged = new SMergedBillQuantity { strCode = strCode, strName = bill.strName, strCharacter = bill.strCharacter, strUnit = bill.strUnit };
+                                vMerged.Add(merged);
+                            }
+                            merged.dbQuantity += dbQuantity;
+                        }
+                    }
+
+                    if (bShowProgress)
+                    {
+                        CScrollBarMgr.GetInstance().SetProcessValue(100.0 * ++nDone / m_dicIDToElementTypeBill.Count);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                dicQuantities = null;
+            }
+            finally
+            {
+                if (bShowProgress)
+                {
+                    CScrollBarMgr.GetInstance().CloseScrollBar();
+                }
+            }
+
+            if (null == dicQuantities)
+            {
+                MessageBox.Show(string.Format("构件类型[{0}]的清单[{1}]计算式[{2}]无法计算！", strElementType, strCode, strFormula), "工程量计算");
+                return null;
+            }
+            m_dicLastBillQuantities = dicQuantities;
+            return dicQuantities;
         }
 
         #endregion 构件数据
