@@ -59,6 +59,7 @@ namespace FenteTec.Bill
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "进度";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ScrollBarForm_FormClosed);
             this.Load += new System.EventHandler(this.ScrollBarForm_Load);
             this.Resize += new System.EventHandler(this.ScrollBarForm_Resize);
             this.ResumeLayout(false);

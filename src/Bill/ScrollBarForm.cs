@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace FenteTec.Bill
@@ -9,6 +10,8 @@ namespace FenteTec.Bill
         public string m_sTip = null;
         public bool m_bHide = false;
         private CProcessValue m_ProcessValue = null;
+        // Mono的WinForms不能在两个线程上同时创建窗口：启动进度条前复位，窗口关闭后置位，调用者关闭进度条后等待它
+        internal static readonly ManualResetEvent m_evtClosed = new ManualResetEvent(true);
 
         public ScrollBarForm()
         {
@@ -24,6 +27,11 @@ namespace FenteTec.Bill
         {
             this.labelTip.Text = m_sTip;
             this.timerProcess.Start();
+        }
+
+        private void ScrollBarForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            m_evtClosed.Set();
         }
 
         private void ScrollBarForm_Resize(object sender, EventArgs e)

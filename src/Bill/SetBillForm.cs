@@ -304,7 +304,7 @@ namespace FenteTec.Bill
             int nIndex = dicBillData.Values.Sum(list => list.Count) + 1;
             cusBillData.nIndex = nIndex;
             cusBillData.strName = billData.m_strName;
-            cusBillData.strCharacter = GetProjCharacter(ref billData);
+            cusBillData.strCharacter = GetProjCharacter(ref billData, strElementType);
             cusBillData.strUnit = billData.m_strUnit;
             cusBillData.strFormula = GetFormula(ref billData, strElementType);
 
@@ -357,7 +357,7 @@ namespace FenteTec.Bill
             this.buttonShowReport.Enabled = bEnabled;
         }
 
-        private string GetProjCharacter(ref SLBBillData billData)
+        private string GetProjCharacter(ref SLBBillData billData, string strElementType)
         {
             Dictionary<string, List<BillCharacterCategory>> specBillCharacter = CMSCEBillSettingMgr.GetInstancePtr().GetSpecCharacterCategory();
             Dictionary<string, List<string>> itemParams = null;
@@ -401,9 +401,9 @@ namespace FenteTec.Bill
                     {
                         foreach (var item in itemPmKeys)
                         {
-                            // Values are read for m_CurSelElementType, not for the type being
-                            // added to. The first non-empty value among the keys wins.
-                            strValue = CMSCEBillSettingMgr.GetInstancePtr().GetElementTypeParam(this.m_CurSelElementType, item);
+                            // Values are read for the type being added to. The first non-empty
+                            // value among the keys wins.
+                            strValue = CMSCEBillSettingMgr.GetInstancePtr().GetElementTypeParam(strElementType, item);
                             if (false == string.IsNullOrEmpty(strValue))
                             {
                                 break;

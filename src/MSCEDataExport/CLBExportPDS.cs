@@ -19,6 +19,7 @@ namespace MSCEDataExport
             }
 
             Dictionary<string, SElementTypeBillData> dicIDToBill = CMSCEBillSettingMgr.GetInstancePtr().GetElementTypeIDCustomBillData();
+            ScrollBarForm.m_evtClosed.Reset();
             CScrollBarMgr.GetInstance().StartScrollBar("导出PDS", "正在导出PDS文件...");
             try
             {
@@ -65,6 +66,7 @@ namespace MSCEDataExport
             finally
             {
                 CScrollBarMgr.GetInstance().CloseScrollBar();
+                ScrollBarForm.m_evtClosed.WaitOne(10000);
             }
         }
     }

@@ -268,6 +268,7 @@ namespace MSCEDataExport
 
             if (bShowProgress)
             {
+                ScrollBarForm.m_evtClosed.Reset();
                 CScrollBarMgr.GetInstance().StartScrollBar("工程量计算", "正在计算清单工程量...");
             }
 
@@ -318,6 +319,7 @@ namespace MSCEDataExport
                 if (bShowProgress)
                 {
                     CScrollBarMgr.GetInstance().CloseScrollBar();
+                    ScrollBarForm.m_evtClosed.WaitOne(10000);
                 }
             }
 

@@ -14,6 +14,7 @@ namespace FenteTec.Tests
     {
         private readonly Timer m_timer = new Timer { Interval = 100 };
         internal readonly List<string> m_vMessage = new List<string>();
+        internal Action<Form> m_OnDialog = null;
 
         internal CDialogAnswer(DialogResult result, params Type[] aDialogType)
         {
@@ -25,6 +26,10 @@ namespace FenteTec.Tests
                     if (form.Modal && (null != textField || aDialogType.Contains(form.GetType())))
                     {
                         m_vMessage.Add(null != textField ? (string)textField.GetValue(form) : form.Text);
+                        if (null != m_OnDialog)
+                        {
+                            m_OnDialog(form);
+                        }
                         form.DialogResult = result;
                     }
                 }
