@@ -4,13 +4,13 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Bentley.DgnPlatformNET;
 using Bentley.DgnPlatformNET.DgnEC;
 using Bentley.DgnPlatformNET.Elements;
 using Bentley.MstnPlatformNET;
 using FenteTec.Bill;
-using System.Windows.Forms;
 
 namespace MSCEDataExport
 {
