@@ -86,6 +86,7 @@ namespace FenteTec.Tests
         {
             CTestModel.Open(W1, CTestModel.Door);
             Assert.True(Mgr.InitializeData(Bentley.MstnPlatformNET.Session.Instance.GetActiveDgnFile().GetFileName()));
+            CLBBillLibMgr.GetInstancePtr().GetExternalBillData().Clear();
             CLBBillLibMgr.GetInstancePtr().GetExternalBillData()["B001"] = new SLBBillData { m_strIndex = "B001", m_strName = "外墙涂料", m_strUnit = "m2", m_strCharacter = "", m_vItem = new List<SWTItemCharacter>() };
             Mgr.SetSelectedQDKName(ExLib);
             Mgr.SetSelectedElementTypeID("建筑门M1");
@@ -211,6 +212,7 @@ namespace FenteTec.Tests
         public void LibrarySwitchClearsBillsAndExternalListIsOffered()
         {
             CTestModel.Open(W1, W2);
+            CLBBillLibMgr.GetInstancePtr().GetExternalBillData().Clear();
             CLBBillLibMgr.GetInstancePtr().GetExternalBillData()["B001"] = new SLBBillData { m_strIndex = "B001", m_strName = "外墙涂料", m_strUnit = "m2", m_strCharacter = "1.涂料品种", m_vItem = new List<SWTItemCharacter>() };
             using (SetBillForm form = ShowForm())
             {
