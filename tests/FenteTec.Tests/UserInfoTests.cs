@@ -79,6 +79,12 @@ namespace FenteTec.Tests
         {
             FieldInfo formField = typeof(CScrollBarMgr).GetField("m_scrollBarForm", BindingFlags.NonPublic | BindingFlags.Static);
             formField.SetValue(null, null);
+            // A progress dialog thread of an earlier test raises the close flag once more as it ends.
+            Thread lastThread = (Thread)typeof(CScrollBarMgr).GetField("m_thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CScrollBarMgr.GetInstance());
+            if (null != lastThread)
+            {
+                lastThread.Join();
+            }
             CScrollBarMgr.GetInstance().StartScrollBar("计算", "正在计算工程量");
             Assert.True(CScrollBarMgr.GetInstance().SetProcessValue(30));
 
