@@ -28,9 +28,9 @@ namespace MSCEDataExport
                 {
                     Dictionary<string, string> dicProperty = vElement[ii];
                     XElement xElement = new XElement("Element",
-                        new XAttribute("Type", dicProperty["专业"]),
-                        new XAttribute("SubType", dicProperty["类别"]),
-                        new XAttribute("Name", dicProperty["名称"]));
+                        new XAttribute("Type", dicProperty[CMSCEBillSettingMgr.TYPE_KEY]),
+                        new XAttribute("SubType", dicProperty[CMSCEBillSettingMgr.SUBTYPE_KEY]),
+                        new XAttribute("Name", dicProperty[CMSCEBillSettingMgr.NAME_KEY]));
                     foreach (var pairItem in dicProperty)
                     {
                         xElement.Add(new XElement("Property", new XAttribute("Name", pairItem.Key), new XAttribute("Value", pairItem.Value)));

@@ -17,9 +17,9 @@ namespace MSCEDataExport
     //清单设置管理：当前imodel的构件类型、构件类型上设置的清单及其记录文件、清单设置数据
     public class CMSCEBillSettingMgr
     {
-        private const string TYPE_KEY = "专业";
-        private const string SUBTYPE_KEY = "类别";
-        private const string NAME_KEY = "名称";
+        internal const string TYPE_KEY = "专业";
+        internal const string SUBTYPE_KEY = "类别";
+        internal const string NAME_KEY = "名称";
         private const string RECORD_FILE_EXT = ".bill.xml";
 
         private static CMSCEBillSettingMgr m_BillSettingMgr = null;

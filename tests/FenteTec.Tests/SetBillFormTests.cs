@@ -41,9 +41,14 @@ namespace FenteTec.Tests
             tree.SelectedNode = tree.Nodes.Find(strTypeID, true).Single();
         }
 
+        private static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
+        }
+
         private static void ClickChapter(SetBillForm form, string strChapterName)
         {
-            TreeNode node = Field<TreeView>(form, "treeViewBillLib").Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Single(n => n.Text == strChapterName);
+            TreeNode node = AllNodes(Field<TreeView>(form, "treeViewBillLib").Nodes).Single(n => n.Text == strChapterName);
             FormTests.Call(form, "treeViewBillLib_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
@@ -55,13 +60,9 @@ namespace FenteTec.Tests
         private static void AddListedBill(SetBillForm form, string strCode, params string[] astrTypeID)
         {
             TreeView tree = Field<TreeView>(form, "treeViewEleCategory");
-            foreach (TreeNode node in tree.Nodes.Find("", true).Concat(tree.Nodes.Cast<TreeNode>()))
+            foreach (TreeNode node in AllNodes(tree.Nodes))
             {
-                node.Checked = false;
-            }
-            foreach (string strTypeID in astrTypeID)
-            {
-                tree.Nodes.Find(strTypeID, true).Single().Checked = true;
+                node.Checked = astrTypeID.Contains(node.Name);
             }
             ListView list = Field<ListView>(form, "listViewBillInfo");
             list.FocusedItem = list.Items.Cast<ListViewItem>().Single(i => i.Text == strCode);
