@@ -18,10 +18,10 @@ namespace FenteTec.Bill
         Thread m_thread;
         public void StartScrollBar()
         {
-            // Resets the shared state before the new thread starts, so a flag left from a previous
-            // run does not close the new dialog at once.
-            m_ProcessValue.m_dbValue = 0;
-            m_ProcessValue.m_iCloseFlag = 0;
+            // Each run gets its own value object before the new thread starts, so the previous
+            // dialog thread, which raises its own close flag when its dialog returns, cannot close
+            // the new dialog.
+            m_ProcessValue = new CProcessValue();
 
             m_thread = new Thread(new ThreadStart(RunScrollBarForm));  //创建线程
             m_thread.Start();
@@ -30,8 +30,8 @@ namespace FenteTec.Bill
         public void StartScrollBar(String sTitle)
         {
             m_strTitle = sTitle;
-            m_ProcessValue.m_dbValue = 0;
-            m_ProcessValue.m_iCloseFlag = 0;
+            m_strTip = null;
+            m_ProcessValue = new CProcessValue();
 
             m_thread = new Thread(new ThreadStart(RunScrollBarForm));  //创建线程
             m_thread.Start();
@@ -41,8 +41,7 @@ namespace FenteTec.Bill
         {
             m_strTitle = sTitle;
             m_strTip = sTip;
-            m_ProcessValue.m_dbValue = 0;
-            m_ProcessValue.m_iCloseFlag = 0;
+            m_ProcessValue = new CProcessValue();
 
             m_thread = new Thread(new ThreadStart(RunScrollBarForm));  //创建线程
             m_thread.Start();
@@ -73,20 +72,21 @@ namespace FenteTec.Bill
         //运行线程函数
         private static void RunScrollBarForm()
         {
+            CProcessValue processValue = m_ProcessValue;
             m_scrollBarForm = new ScrollBarForm();
             if (!String.IsNullOrEmpty(m_strTitle))
             {
                 m_scrollBarForm.Text = m_strTitle;
             }
             m_scrollBarForm.m_sTip = m_strTip;
-            // The form is handed the shared value object by reference, so progress written here is
+            // The form is handed this run's value object by reference, so progress written here is
             // seen without calling into the form's thread.
-            m_scrollBarForm.SetProcessSpeed(ref m_ProcessValue);
+            m_scrollBarForm.SetProcessSpeed(ref processValue);
 
             m_scrollBarForm.ShowDialog(); //显示窗口
             // Raised again after the dialog returns, so a user-closed dialog also reads as closed
-            // to SetProcessValue.
-            Interlocked.Exchange(ref m_ProcessValue.m_iCloseFlag, 1);   //原子操作关闭线程
+            // to SetProcessValue while no new run has started.
+            Interlocked.Exchange(ref processValue.m_iCloseFlag, 1);   //原子操作关闭线程
         }
 
         //进度条管理类：单例实现

@@ -79,12 +79,8 @@ namespace FenteTec.Tests
         {
             FieldInfo formField = typeof(CScrollBarMgr).GetField("m_scrollBarForm", BindingFlags.NonPublic | BindingFlags.Static);
             formField.SetValue(null, null);
-            // A progress dialog thread of an earlier test raises the close flag once more as it ends.
-            Thread lastThread = (Thread)typeof(CScrollBarMgr).GetField("m_thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CScrollBarMgr.GetInstance());
-            if (null != lastThread)
-            {
-                lastThread.Join();
-            }
+            FieldInfo threadField = typeof(CScrollBarMgr).GetField("m_thread", BindingFlags.NonPublic | BindingFlags.Instance);
+            ManualResetEvent evtClosed = (ManualResetEvent)typeof(ScrollBarForm).GetField("m_evtClosed", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             CScrollBarMgr.GetInstance().StartScrollBar("计算", "正在计算工程量");
             Assert.True(CScrollBarMgr.GetInstance().SetProcessValue(30));
 
@@ -96,9 +92,18 @@ namespace FenteTec.Tests
                 .GetField("progressBarProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             Assert.True(WaitFor(() => bar.Value == 30));
 
+            // A new run started as the old dialog closes, before its thread has ended.
+            Thread oldThread = (Thread)threadField.GetValue(CScrollBarMgr.GetInstance());
+            form.FormClosed += (s, e) => { evtClosed.Reset(); CScrollBarMgr.GetInstance().StartScrollBar("导出"); };
             CScrollBarMgr.GetInstance().CloseScrollBar();
             Assert.True(WaitFor(() => !form.Visible));
+            Assert.True(oldThread.Join(10000));
+            Assert.True(CScrollBarMgr.GetInstance().SetProcessValue(40));
+            Assert.True(WaitFor(() => formField.GetValue(null) is ScrollBarForm f && f != form && f.Visible));
+            CScrollBarMgr.GetInstance().CloseScrollBar();
+            Assert.True(WaitFor(() => !((ScrollBarForm)formField.GetValue(null)).Visible));
             Assert.False(CScrollBarMgr.GetInstance().SetProcessValue(60));
+            Assert.True(evtClosed.WaitOne(10000));
         }
     }
 }
