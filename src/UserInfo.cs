@@ -59,7 +59,7 @@ namespace FenteTec
 
 
         public delegate IntPtr WNDPROC(IntPtr hWnd, int msg, IntPtr wparam, IntPtr lparam);
-        [DllImport("user32.dll", EntryPoint="SetWindowLong", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+        [DllImport("user32.dll", EntryPoint="SetWindowLongPtr", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         private static extern IntPtr ChangeWindowdProc(
                                 IntPtr hWnd,         // handle to window
                                 int nIndex,           // offset of value to set
@@ -67,7 +67,7 @@ namespace FenteTec
                                 );
 
 
-        [DllImport("user32.dll", EntryPoint="SetWindowLong", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+        [DllImport("user32.dll", EntryPoint="SetWindowLongPtr", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         private static extern IntPtr SetWindowLong(
                                 IntPtr hWnd,         // handle to window
                                 int nIndex,           // offset of value to set
@@ -75,7 +75,7 @@ namespace FenteTec
                                 );
 
 
-        [DllImport("user32.dll", EntryPoint="GetWindowLong", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+        [DllImport("user32.dll", EntryPoint="GetWindowLongPtr", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         private static extern IntPtr GetWindowLong(
                                 IntPtr hWnd,         // handle to window
                                 int nIndex           // offset of value to retrieve

@@ -17,7 +17,7 @@
 typedef intptr_t (*WNDPROC)(intptr_t hWnd, int msg, intptr_t wparam, intptr_t lparam);
 
 extern intptr_t RegisterStubWindow(WNDPROC proc);
-extern intptr_t GetWindowLong(intptr_t hWnd, int nIndex);
+extern intptr_t GetWindowLongPtr(intptr_t hWnd, int nIndex);
 extern intptr_t CallWindowProc(intptr_t lpPrevWndFunc, intptr_t hWnd, int msg, intptr_t wparam, intptr_t lparam);
 
 static intptr_t g_hHideWnd = 0;
@@ -81,7 +81,7 @@ int ShowChangeAccountDlg(void)
     }
     uint16_t *pText = (uint16_t *)calloc(strlen(szUserInfo) + 1, sizeof(uint16_t));
     int nLen = Utf8ToUtf16((const unsigned char *)szUserInfo, pText);
-    CallWindowProc(GetWindowLong(g_hHideWnd, GWL_WNDPROC), g_hHideWnd, UM_LBUSERINFO_CHANGED,
+    CallWindowProc(GetWindowLongPtr(g_hHideWnd, GWL_WNDPROC), g_hHideWnd, UM_LBUSERINFO_CHANGED,
                    (intptr_t)pText, (intptr_t)nLen);
     free(pText);
     return 1;

@@ -2,7 +2,9 @@
  * Stand-in for the Windows user32.dll, built as libuser32.so so that Mono finds
  * DllImport("user32.dll"). It is not the real window manager: it only keeps a table of
  * window procedures per window handle, which is all that the add-in's hidden-window
- * subclassing (GetWindowLong / SetWindowLong / CallWindowProc with GWL_WNDPROC) needs.
+ * subclassing (GetWindowLongPtr / SetWindowLongPtr / CallWindowProc with GWL_WNDPROC) needs.
+ * As on 64-bit Windows, the LONG-sized GetWindowLong / SetWindowLong can't hold a window
+ * procedure and refuse GWL_WNDPROC.
  */
 #include <stdint.h>
 #include <stddef.h>
@@ -40,7 +42,7 @@ intptr_t RegisterStubWindow(WNDPROC proc)
     return g_hWnd[g_nCount++];
 }
 
-intptr_t GetWindowLong(intptr_t hWnd, int nIndex)
+intptr_t GetWindowLongPtr(intptr_t hWnd, int nIndex)
 {
     int nSlot = FindWindowSlot(hWnd);
     if (nSlot < 0 || nIndex != GWL_WNDPROC)
@@ -50,7 +52,7 @@ intptr_t GetWindowLong(intptr_t hWnd, int nIndex)
     return (intptr_t)g_proc[nSlot];
 }
 
-intptr_t SetWindowLong(intptr_t hWnd, int nIndex, intptr_t dwNewLong)
+intptr_t SetWindowLongPtr(intptr_t hWnd, int nIndex, intptr_t dwNewLong)
 {
     int nSlot = FindWindowSlot(hWnd);
     if (nSlot < 0 || nIndex != GWL_WNDPROC)
@@ -60,6 +62,17 @@ intptr_t SetWindowLong(intptr_t hWnd, int nIndex, intptr_t dwNewLong)
     intptr_t old = (intptr_t)g_proc[nSlot];
     g_proc[nSlot] = (WNDPROC)dwNewLong;
     return old;
+}
+
+/* The stand-in keeps nothing but window procedures, which these LONG-sized calls can't hold. */
+int32_t GetWindowLong(intptr_t hWnd, int nIndex)
+{
+    return 0;
+}
+
+int32_t SetWindowLong(intptr_t hWnd, int nIndex, int32_t dwNewLong)
+{
+    return 0;
 }
 
 intptr_t CallWindowProc(intptr_t lpPrevWndFunc, intptr_t hWnd, int msg, intptr_t wparam, intptr_t lparam)
