@@ -115,6 +115,7 @@ namespace FenteTec
             // 从文件中加载已保存的匹配数据值
             form.IDToElementTypeBill = CMSCEBillSettingMgr.GetInstancePtr().GetElementTypeIDCustomBillData();
             form.ShowDialog();
+            form.Dispose();
         }
 
         public void CmdExternalBill()
@@ -129,6 +130,7 @@ namespace FenteTec
             }
             ShowExternalBillForm form = new ShowExternalBillForm();
             form.ShowDialog();
+            form.Dispose();
         }
 
 
@@ -146,6 +148,7 @@ namespace FenteTec
         {
             AboutForm form = new AboutForm();
             form.ShowDialog();
+            form.Dispose();
         }
 
         public void Command_LbHelp()
@@ -234,8 +237,10 @@ namespace FenteTec
                 // The chosen path is kept in a field because the export step reads it after this
                 // dialog returns.
                 m_strPDSFileName = sfDialog.FileName;
+                sfDialog.Dispose();
                 return true;
             }
+            sfDialog.Dispose();
             return false;
         }
 

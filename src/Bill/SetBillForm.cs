@@ -22,6 +22,8 @@ namespace FenteTec.Bill
         private Dictionary<string, SLBBillData> m_CurSelBillDirMap = null;
         private string m_CurSelElementType = null;
         private string m_CurSelectedBillLib = null;
+        // 上次选中的清单库（不含外部导入清单），用来判断是否切换了清单库
+        private string m_LastSelectedInBillLib = null;
         private CalculationReportForm m_CalReportForm = null;
 
         public Dictionary<string, SElementCatalogue> ElementCatalogueData
@@ -122,9 +124,9 @@ namespace FenteTec.Bill
 
         private void SetLastRecordedLib()
         {
-            // The saved name is stored before SelectedIndex is set. The SelectedIndexChanged
-            // handler then sees no library switch and keeps the configured bills. This holds
-            // unless the lookup below falls back to index 0 with a different name.
+            // The saved name is looked up in the list. The selection made here is the first one,
+            // so the SelectedIndexChanged handler sees no library switch and keeps the configured
+            // bills, also when the lookup below falls back to index 0.
             m_CurSelectedBillLib = CMSCEBillSettingMgr.GetInstancePtr().GetSelectedQDKName();
 
             if (string.IsNullOrEmpty(m_CurSelectedBillLib))
@@ -758,13 +760,17 @@ namespace FenteTec.Bill
 
         private void comboBoxBillLibs_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // A switch is detected before m_CurSelectedBillLib is overwritten. An empty previous
-            // name, as on first load, never counts as a switch.
+            // A switch is a change from the last selected library other than the external list.
+            // The first selection, on load, never counts as a switch.
             bool bSwitchBillLib = false;
             string strSelectedBillLib = this.comboBoxBillLibs.SelectedItem.ToString();
-            if (!string.IsNullOrEmpty(m_CurSelectedBillLib) && (m_CurSelectedBillLib != strSelectedBillLib))
+            if (!string.IsNullOrEmpty(m_LastSelectedInBillLib) && (m_LastSelectedInBillLib != strSelectedBillLib) && (m_ExteralLibName != strSelectedBillLib))
             {
                 bSwitchBillLib = true;
+            }
+            if (m_ExteralLibName != strSelectedBillLib)
+            {
+                m_LastSelectedInBillLib = strSelectedBillLib;
             }
 
 
@@ -789,7 +795,7 @@ namespace FenteTec.Bill
             else
             {
                 // Changing between libraries clears the bills of every element type, not only the
-                // selected one. Switching to the external list clears nothing.
+                // selected one. Switching to the external list, and back, clears nothing.
                 if (bSwitchBillLib)
                 {
                     //清空已配置的清单数据
@@ -947,6 +953,7 @@ namespace FenteTec.Bill
                 // follow when editing ends.
                 this.dataGridViewSelectedBill.EditingControl.Text = traitForm.RichTextValue; //修改值
             }
+            traitForm.Dispose();
         }
 
         private void dataGridViewSelectedBill_CellClick(object sender, DataGridViewCellEventArgs e)
@@ -970,6 +977,7 @@ namespace FenteTec.Bill
                 {
                     this.dataGridViewSelectedBill.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = formulaForm.GetFormulaExpressions();
                 }
+                formulaForm.Dispose();
             }
         }
 
@@ -1041,8 +1049,8 @@ namespace FenteTec.Bill
             List<SCustomBillData> cusBillList = new List<SCustomBillData>();
             if (-1 != nRow)
             {
-                //因为从0开始所以+2 比如选中第8行 下标是7 那么插入的行应该是9 下标则是7+1=8
-                int nNewRow = (nRow + 2);
+                //插入到选中清单的序号之后 比如选中序号是8 那么插入的序号应该是9 表格中的下标则是8
+                int nNewRow = (nIndex + 1);
                 rowData = new SBillRowData(nNewRow.ToString());
                 cusBillData.nIndex = nNewRow;
                 InsetDataGridViewData(nNewRow, ref rowData);
@@ -1343,6 +1351,7 @@ namespace FenteTec.Bill
             // confirmed, they are dropped.
             CalculatedFishForm calFish = new CalculatedFishForm();
             calFish.ShowDialog();
+            calFish.Dispose();
             if (DialogResult.OK != calFish.DialogResult)
             {
                 return;
@@ -1468,9 +1477,9 @@ namespace FenteTec.Bill
         private void treeViewEleCategory_AfterCheck(object sender, TreeViewEventArgs e)
         {
             TreeNode tn = e.Node;
-            // Only user clicks are handled. Checked changes made in code below raise AfterCheck
-            // with another action, so there is no recursion.
-            if (e.Action == TreeViewAction.ByMouse)
+            // Only user changes, by mouse or keyboard, are handled. Checked changes made in code
+            // below raise AfterCheck with another action, so there is no recursion.
+            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
             {
                 tn.ForeColor = Color.Black;
                 UpdateChildNodes(tn);

@@ -68,6 +68,7 @@ namespace FenteTec.Bill
             {
                 ImportExternalBill(ofDialog.FileName);
             }
+            ofDialog.Dispose();
         }
 
         private void ShowExternalBillForm_FormClosed(object sender, FormClosedEventArgs e)

@@ -176,7 +176,8 @@ namespace FenteTec.Tests
                 DataGridView grid = Field<DataGridView>(form, "dataGridViewSelectedBill");
 
                 grid.ClearSelection();
-                grid.Rows[0].Selected = true;
+                grid.Sort(grid.Columns[0], System.ComponentModel.ListSortDirection.Descending);
+                grid.Rows[2].Selected = true;
                 FormTests.Call(form, "buttonInsert_Click", null, null);
                 Assert.Equal(new[] { "1", "2", "3", "4" }, GridColumn(form, 0));
                 Assert.Equal(new[] { "010502001", "", "010503002", "010504001" }, GridColumn(form, 1));
@@ -215,21 +216,33 @@ namespace FenteTec.Tests
             CTestModel.Open(W1, W2);
             CLBBillLibMgr.GetInstancePtr().GetExternalBillData().Clear();
             CLBBillLibMgr.GetInstancePtr().GetExternalBillData()["B001"] = new SLBBillData { m_strIndex = "B001", m_strName = "外墙涂料", m_strUnit = "m2", m_strCharacter = "1.涂料品种", m_vItem = new List<SWTItemCharacter>() };
-            using (SetBillForm form = ShowForm())
+            Dictionary<string, CLBBillDirectory> dicDir = Field<Dictionary<string, CLBBillDirectory>>(CLBBillLibMgr.GetInstancePtr(), "m_dicBillDirectory");
+            dicDir["其他清单库"] = dicDir[BillDataTests.Lib];
+            try
             {
-                ClickChapter(form, "E.4 现浇混凝土墙");
-                AddListedBill(form, "010504001", "结构墙W1", "结构墙W2");
-                ComboBox combo = Field<ComboBox>(form, "comboBoxBillLibs");
+                using (SetBillForm form = ShowForm())
+                {
+                    ClickChapter(form, "E.4 现浇混凝土墙");
+                    AddListedBill(form, "010504001", "结构墙W1", "结构墙W2");
+                    ComboBox combo = Field<ComboBox>(form, "comboBoxBillLibs");
 
-                combo.SelectedItem = ExLib;
-                ClickChapter(form, ExLib);
-                Assert.Equal(new[] { "B001" }, ListedCodes(form));
-                AddListedBill(form, "B001", "结构墙W1");
-                Assert.Equal("1.涂料品种", Bill("结构墙W1", "B001").strCharacter);
+                    combo.SelectedItem = ExLib;
+                    ClickChapter(form, ExLib);
+                    Assert.Equal(new[] { "B001" }, ListedCodes(form));
+                    AddListedBill(form, "B001", "结构墙W1");
+                    Assert.Equal("1.涂料品种", Bill("结构墙W1", "B001").strCharacter);
 
-                combo.SelectedItem = BillDataTests.Lib;
-                Assert.All(Mgr.GetElementTypeIDCustomBillData().Values, t => Assert.Empty(t.m_CateTypeIDToBillData));
-                Assert.Equal(BillDataTests.Lib, Mgr.GetSelectedQDKName());
+                    combo.SelectedItem = BillDataTests.Lib;
+                    Assert.Equal(new[] { "010504001", "B001" }, Mgr.GetElementTypeIDCustomBillData()["结构墙W1"].m_CateTypeIDToBillData.Keys);
+                    Assert.Equal(BillDataTests.Lib, Mgr.GetSelectedQDKName());
+
+                    combo.SelectedItem = "其他清单库";
+                    Assert.All(Mgr.GetElementTypeIDCustomBillData().Values, t => Assert.Empty(t.m_CateTypeIDToBillData));
+                }
+            }
+            finally
+            {
+                dicDir.Remove("其他清单库");
             }
         }
 
