@@ -764,12 +764,12 @@ namespace FenteTec.Bill
             // The first selection, on load, never counts as a switch.
             bool bSwitchBillLib = false;
             string strSelectedBillLib = this.comboBoxBillLibs.SelectedItem.ToString();
-            if (!string.IsNullOrEmpty(m_LastSelectedInBillLib) && (m_LastSelectedInBillLib != strSelectedBillLib) && (m_ExteralLibName != strSelectedBillLib))
-            {
-                bSwitchBillLib = true;
-            }
             if (m_ExteralLibName != strSelectedBillLib)
             {
+                if (!string.IsNullOrEmpty(m_LastSelectedInBillLib) && (m_LastSelectedInBillLib != strSelectedBillLib))
+                {
+                    bSwitchBillLib = true;
+                }
                 m_LastSelectedInBillLib = strSelectedBillLib;
             }
 
