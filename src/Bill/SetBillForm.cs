@@ -1349,10 +1349,10 @@ namespace FenteTec.Bill
 
             // Quantities are computed before the confirmation dialog. If the dialog is not
             // confirmed, they are dropped.
-            CalculatedFishForm calFish = new CalculatedFishForm();
-            calFish.ShowDialog();
-            calFish.Dispose();
-            if (DialogResult.OK != calFish.DialogResult)
+            CalculatedFinishForm calFinish = new CalculatedFinishForm();
+            calFinish.ShowDialog();
+            calFinish.Dispose();
+            if (DialogResult.OK != calFinish.DialogResult)
             {
                 return;
             }

@@ -254,7 +254,7 @@ namespace FenteTec.Tests
             {
                 ClickChapter(form, "E.4 现浇混凝土墙");
                 AddListedBill(form, "010504001", "结构墙W1", "结构墙W2");
-                using (new CDialogAnswer(DialogResult.OK, typeof(CalculatedFishForm), typeof(CalculationReportForm)))
+                using (new CDialogAnswer(DialogResult.OK, typeof(CalculatedFinishForm), typeof(CalculationReportForm)))
                 {
                     FormTests.Call(form, "buttonCalQuantities_Click", null, null);
                 }

@@ -1,6 +1,6 @@
 namespace FenteTec.Bill
 {
-    partial class CalculatedFishForm
+    partial class CalculatedFinishForm
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -51,7 +51,7 @@ namespace FenteTec.Bill
             this.buttonCancel.Text = "取消";
             this.buttonCancel.UseVisualStyleBackColor = true;
             // 
-            // CalculatedFishForm
+            // CalculatedFinishForm
             // 
             this.AcceptButton = this.buttonReport;
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
@@ -65,7 +65,7 @@ namespace FenteTec.Bill
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "CalculatedFishForm";
+            this.Name = "CalculatedFinishForm";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "工程量计算";

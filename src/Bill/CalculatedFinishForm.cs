@@ -3,9 +3,9 @@ using System.Windows.Forms;
 namespace FenteTec.Bill
 {
     //工程量计算完成提示
-    public partial class CalculatedFishForm : Form
+    public partial class CalculatedFinishForm : Form
     {
-        public CalculatedFishForm()
+        public CalculatedFinishForm()
         {
             InitializeComponent();
         }
