@@ -158,7 +158,7 @@ namespace FenteTec
 
         public void Command_LbLayout()
         {
-            UserInfo.GetInstance().ChangeWindowdProcToNull();
+            UserInfo.GetInstance().RestoreWindowProc();
         }
 
         public void Command_LbUpdateNote()

@@ -36,7 +36,7 @@ namespace FenteTec
         private const string PERSON_USER_STR = "PersonUser";
         private const string CORP_USER_STR = "CorpUser";
 
-        private const string SERVER_COUNT_KEY = "ServiceCount";
+        private const string SERVICE_COUNT_KEY = "ServiceCount";
         private const string ONLINE_SERVICE_KEY = "OnlineService";
         private const string VIP_SD_KEY = "VipServiceDetail";
         private const string CORP_SD_KEY = "CorpServiceDetai";
@@ -60,7 +60,7 @@ namespace FenteTec
 
         public delegate IntPtr WNDPROC(IntPtr hWnd, int msg, IntPtr wparam, IntPtr lparam);
         [DllImport("user32.dll", EntryPoint="SetWindowLongPtr", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-        private static extern IntPtr ChangeWindowdProc(
+        private static extern IntPtr ChangeWindowProc(
                                 IntPtr hWnd,         // handle to window
                                 int nIndex,           // offset of value to set
                                 WNDPROC dwNewLong   // new value
@@ -68,7 +68,7 @@ namespace FenteTec
 
 
         [DllImport("user32.dll", EntryPoint="SetWindowLongPtr", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-        private static extern IntPtr SetWindowLong(
+        private static extern IntPtr SetWindowLongPtr(
                                 IntPtr hWnd,         // handle to window
                                 int nIndex,           // offset of value to set
                                 IntPtr dwNewLong   // new value
@@ -76,7 +76,7 @@ namespace FenteTec
 
 
         [DllImport("user32.dll", EntryPoint="GetWindowLongPtr", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-        private static extern IntPtr GetWindowLong(
+        private static extern IntPtr GetWindowLongPtr(
                                 IntPtr hWnd,         // handle to window
                                 int nIndex           // offset of value to retrieve
                                 );
@@ -144,15 +144,15 @@ namespace FenteTec
             // CheckAppUpdate.
             CheckUpdate4App(false);
 
-            // The handle is kept so ChangeWindowdProcToNull can restore the original procedure on
+            // The handle is kept so RestoreWindowProc can restore the original procedure on
             // the same window.
             handleHideWnd = CreateHideWndForRevit();
             // The old procedure is saved before the swap so HideWndProc can chain to it and
-            // ChangeWindowdProcToNull can put it back.
-            m_funOldProc = GetWindowLong(handleHideWnd, GWL_WNDPROC);
+            // RestoreWindowProc can put it back.
+            m_funOldProc = GetWindowLongPtr(handleHideWnd, GWL_WNDPROC);
             m_pNewProc = HideWndProc;
             // From here on, messages sent to the hidden window reach HideWndProc.
-            ChangeWindowdProc(handleHideWnd, GWL_WNDPROC, m_pNewProc);
+            ChangeWindowProc(handleHideWnd, GWL_WNDPROC, m_pNewProc);
 
             m_UserInfo = new Lb_UserInfo();
             m_UserInfo.strNickName = "";
@@ -265,13 +265,13 @@ namespace FenteTec
             return m_UserInfo.strUserName;
         }
 
-        public void ChangeWindowdProcToNull()
+        public void RestoreWindowProc()
         {
             // Does nothing if the hidden window was never created; otherwise the saved procedure
             // is restored, after which HideWndProc no longer receives messages.
             if (handleHideWnd != IntPtr.Zero)
             {
-                SetWindowLong(handleHideWnd, GWL_WNDPROC, m_funOldProc);
+                SetWindowLongPtr(handleHideWnd, GWL_WNDPROC, m_funOldProc);
             }
         }
 
@@ -403,7 +403,7 @@ namespace FenteTec
                     }
                 }
 
-                szTemp = (string)htProperty[SERVER_COUNT_KEY];
+                szTemp = (string)htProperty[SERVICE_COUNT_KEY];
                 if (szTemp != null)
                 {
                     // uint.Parse throws on an empty, negative, non-numeric or overflowing value.

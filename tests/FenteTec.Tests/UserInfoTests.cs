@@ -34,7 +34,7 @@ namespace FenteTec.Tests
             Assert.Equal(LB_USER_TYPE.PERSON_USER, CurrentUser().nUserType);
             Assert.Equal(2u, CurrentUser().nServiceCount);
 
-            UserInfo.GetInstance().ChangeWindowdProcToNull();
+            UserInfo.GetInstance().RestoreWindowProc();
             Environment.SetEnvironmentVariable("LB_USERINFO", "UserName=wang");
             UserInfo.GetInstance().ChangeLoginUser();
             Environment.SetEnvironmentVariable("LB_USERINFO", null);
