@@ -228,7 +228,7 @@ namespace FenteTec
 
         public bool OpenHelp()
         {
-            string szPath = Assembly.GetExecutingAssembly().Location.ToString();
+            string szPath = Assembly.GetExecutingAssembly().Location;
             // The directory of this assembly is found by cutting everything from the last
             // backslash; the manual is expected next to the DLL.
             int nPos = szPath.LastIndexOf("\\");
@@ -370,9 +370,7 @@ namespace FenteTec
                 return;
             }
             {
-                string szTemp = string.Empty;
-
-                szTemp = (string)htProperty[NICK_NAME_KEY];
+                string szTemp = (string)htProperty[NICK_NAME_KEY];
                 if (szTemp != null)
                 {
                     m_UserInfo.strNickName = szTemp;
@@ -414,8 +412,7 @@ namespace FenteTec
                 if (szTemp != null)
                 {
                     // "true" is matched case-insensitively, and any other value counts as false.
-                    int n = string.Compare(szTemp, TRUE_STR, true) == 0 ? 1 : 0;
-                    m_UserInfo.bOnlineService = n != 0;
+                    m_UserInfo.bOnlineService = string.Compare(szTemp, TRUE_STR, true) == 0;
                 }
 
                 szTemp = (string)htProperty[VIP_SD_KEY];

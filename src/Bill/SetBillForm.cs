@@ -670,13 +670,12 @@ namespace FenteTec.Bill
             List<string> checkedEleType = new List<string>();
 
             //找到所有选中的类型
-            foreach (var itemType in this.treeViewEleCategory.Nodes)
+            foreach (TreeNode itemType in this.treeViewEleCategory.Nodes)
             {
-                foreach (var itemSubType in ((TreeNode)itemType).Nodes)
+                foreach (TreeNode itemSubType in itemType.Nodes)
                 {
-                    foreach (var itemEleType in ((TreeNode)itemSubType).Nodes)
+                    foreach (TreeNode eleTypeNode in itemSubType.Nodes)
                     {
-                        TreeNode eleTypeNode = ((TreeNode)itemEleType);
                         // Only leaf nodes have a Name, so only element types are returned, never
                         // category nodes.
                         if (!string.IsNullOrEmpty(eleTypeNode.Name) && eleTypeNode.Checked)
@@ -707,9 +706,8 @@ namespace FenteTec.Bill
 
         private bool GetBillDataByIndex(string strIndex, ref SLBBillData data)
         {
-            bool bResult = false;
             // The selected library is tried first, then the external list.
-            bResult = CLBBillLibMgr.GetInstancePtr().GetInBillDataByIndex(strIndex, m_CurSelectedBillLib, ref data);
+            bool bResult = CLBBillLibMgr.GetInstancePtr().GetInBillDataByIndex(strIndex, m_CurSelectedBillLib, ref data);
             if (!bResult)
             {
                 bResult = CLBBillLibMgr.GetInstancePtr().GetExBillDataByIndex(strIndex, ref data);
@@ -1050,7 +1048,7 @@ namespace FenteTec.Bill
             if (-1 != nRow)
             {
                 //插入到选中清单的序号之后 比如选中序号是8 那么插入的序号应该是9 表格中的下标则是8
-                int nNewRow = (nIndex + 1);
+                int nNewRow = nIndex + 1;
                 rowData = new SBillRowData(nNewRow.ToString());
                 cusBillData.nIndex = nNewRow;
                 InsetDataGridViewData(nNewRow, ref rowData);
@@ -1541,9 +1539,9 @@ namespace FenteTec.Bill
                         parent.ForeColor = Color.Black;
 
                         //判断子类内部是否存在勾选的类型
-                        foreach (var node in parent.Nodes)
+                        foreach (TreeNode node in parent.Nodes)
                         {
-                            if (((TreeNode)node).ForeColor == Color.Blue)
+                            if (node.ForeColor == Color.Blue)
                             {
                                 parent.ForeColor = Color.Blue;
                                 break;
