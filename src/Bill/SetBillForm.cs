@@ -15,7 +15,7 @@ namespace FenteTec.Bill
         /// This name is used both as a combo entry and as a tree node name. A real library with the
         /// same name would be treated as the external list.
         /// </summary>
-        private const string m_ExteralLibName = "外部导入清单";
+        private const string m_ExternalLibName = "外部导入清单";
         private Dictionary<string, SElementCatalogue> m_ElementCatalogueData = null;
         private Dictionary<string, SElementTypeBillData> m_IDToElementTypeBill = null;
 
@@ -116,7 +116,7 @@ namespace FenteTec.Bill
             // The external entry is listed only when external data exists.
             if (exBillData.Count > 0)
             {
-                this.comboBoxBillLibs.Items.Add(m_ExteralLibName);
+                this.comboBoxBillLibs.Items.Add(m_ExternalLibName);
             }
 
             SetLastRecordedLib();
@@ -183,7 +183,7 @@ namespace FenteTec.Bill
             // visited stays selected.
             if (true == tn.Name.Equals(strName))
             {
-                PreNode(tn);
+                ExpandParentNodes(tn);
                 this.treeViewEleCategory.SelectedNode = tn;
             }
 
@@ -197,24 +197,24 @@ namespace FenteTec.Bill
         /// Only named leaf nodes reach here, so a parent always exists. Recursion stops once the
         /// parent is a top-level node.
         /// </summary>
-        private void PreNode(TreeNode m)
+        private void ExpandParentNodes(TreeNode node)
         {
-            if (null != m.Parent.Text)
+            if (null != node.Parent.Text)
             {
-                m.Parent.Expand();
+                node.Parent.Expand();
 
                 //如果父亲节点是顶级目录则就展开
-                if (0 == m.Parent.Level)
+                if (0 == node.Parent.Level)
                 {
-                    m.Parent.Expand();
+                    node.Parent.Expand();
                     return;
                 }
 
-                PreNode(m.Parent);
+                ExpandParentNodes(node.Parent);
             }
         }
 
-        private void AddRootCharapterDir()
+        private void AddRootChapterDir()
         {
             this.treeViewBillLib.LabelEdit = true;
             this.treeViewBillLib.Nodes.Clear();
@@ -230,7 +230,7 @@ namespace FenteTec.Bill
                     rootNode.Name = item.GetChapterDirId().ToString();
                     rootNode.Text = item.GetChapterInfo().strChapterName;
                     this.treeViewBillLib.Nodes.Add(rootNode);
-                    AddChildCharapterDir(rootNode, item.GetChildChapter());
+                    AddChildChapterDir(rootNode, item.GetChildChapter());
                     treeNodeList.Add(rootNode);
                 }
 
@@ -244,7 +244,7 @@ namespace FenteTec.Bill
             this.treeViewBillLib.LabelEdit = false;
         }
 
-        private void AddChildCharapterDir(TreeNode parentNode, List<CLBBillDirectory> childBillDir)
+        private void AddChildChapterDir(TreeNode parentNode, List<CLBBillDirectory> childBillDir)
         {
             foreach (var item in childBillDir)
             {
@@ -253,13 +253,13 @@ namespace FenteTec.Bill
                 childNode.Text = item.GetChapterInfo().strChapterName;
                 parentNode.Nodes.Add(childNode);
 
-                AddChildCharapterDir(childNode, item.GetChildChapter());
+                AddChildChapterDir(childNode, item.GetChildChapter());
             }
 
             return;
         }
 
-        private void AddCharapterDirBillData(CLBBillDirectory billDir)
+        private void AddChapterDirBillData(CLBBillDirectory billDir)
         {
             // Bills are collected only from chapters with no sub-chapters, at any depth below the
             // clicked one.
@@ -268,7 +268,7 @@ namespace FenteTec.Bill
             {
                 foreach (var item in chapterChild)
                 {
-                    AddCharapterDirBillData(item);
+                    AddChapterDirBillData(item);
                 }
             }
             else
@@ -547,7 +547,7 @@ namespace FenteTec.Bill
             //默认按照序号排序
             SortIndexColumn();
         }
-        private void SeachBill()
+        private void SearchBill()
         {
             this.listViewBillInfo.Focus();
             string strText = this.textBoxSearch.Text;
@@ -559,7 +559,7 @@ namespace FenteTec.Bill
 
             Dictionary<string, SLBBillData> billData = null;
             string strSelectedLibName = this.comboBoxBillLibs.SelectedItem.ToString();
-            if (m_ExteralLibName == strSelectedLibName)
+            if (m_ExternalLibName == strSelectedLibName)
             {
                 billData = CLBBillLibMgr.GetInstancePtr().GetExternalBillData();
             }
@@ -597,7 +597,7 @@ namespace FenteTec.Bill
             }
         }
 
-        private void InsetDataGridViewData(int nRow, ref SBillRowData stRow)
+        private void InsertDataGridViewData(int nRow, ref SBillRowData stRow)
         {
             DataGridViewRow row = new DataGridViewRow();
             DataGridViewCell cellIndex = new DataGridViewTextBoxCell();
@@ -762,7 +762,7 @@ namespace FenteTec.Bill
             // The first selection, on load, never counts as a switch.
             bool bSwitchBillLib = false;
             string strSelectedBillLib = this.comboBoxBillLibs.SelectedItem.ToString();
-            if (m_ExteralLibName != strSelectedBillLib)
+            if (m_ExternalLibName != strSelectedBillLib)
             {
                 if (!string.IsNullOrEmpty(m_LastSelectedInBillLib) && (m_LastSelectedInBillLib != strSelectedBillLib))
                 {
@@ -781,13 +781,13 @@ namespace FenteTec.Bill
             {
                 return;
             }
-            if (m_CurSelectedBillLib == m_ExteralLibName)
+            if (m_CurSelectedBillLib == m_ExternalLibName)
             {
                 // The external list has no chapters, only this root node. Its Name lets
                 // treeViewBillLib_NodeMouseClick tell it apart.
                 TreeNode rootNode = new TreeNode();
-                rootNode.Name = m_ExteralLibName;
-                rootNode.Text = m_ExteralLibName;
+                rootNode.Name = m_ExternalLibName;
+                rootNode.Text = m_ExternalLibName;
                 this.treeViewBillLib.Nodes.Add(rootNode);      
             }
             else
@@ -805,7 +805,7 @@ namespace FenteTec.Bill
                         item.Value.m_CateTypeIDToBillData.Clear();
                     }
                 }
-                AddRootCharapterDir();
+                AddRootChapterDir();
             }
         }
 
@@ -824,7 +824,7 @@ namespace FenteTec.Bill
             this.listViewBillInfo.Items.Clear();
 
             TreeNode selectedNode = e.Node;
-            if (selectedNode.Name == m_ExteralLibName)
+            if (selectedNode.Name == m_ExternalLibName)
             {
                 Dictionary<string, SLBBillData> quoteData = CLBBillLibMgr.GetInstancePtr().GetExternalBillData();
                 foreach (var item in quoteData)
@@ -848,7 +848,7 @@ namespace FenteTec.Bill
                     CLBBillDirectory selectedChapter = billDir.GetChapterById(int.Parse(selectedNode.Name));
                     if (null != selectedChapter)
                     {
-                        AddCharapterDirBillData(selectedChapter);
+                        AddChapterDirBillData(selectedChapter);
                     }
                 }
             }
@@ -990,7 +990,7 @@ namespace FenteTec.Bill
                 m_CurSelBillDirMap.Clear();
             }
 
-            SeachBill();
+            SearchBill();
 
             this.listViewBillInfo.Items.Clear();
             this.listViewBillInfo.BeginUpdate();
@@ -1051,7 +1051,7 @@ namespace FenteTec.Bill
                 int nNewRow = nIndex + 1;
                 rowData = new SBillRowData(nNewRow.ToString());
                 cusBillData.nIndex = nNewRow;
-                InsetDataGridViewData(nNewRow, ref rowData);
+                InsertDataGridViewData(nNewRow, ref rowData);
 
                 // Every bill after the selected sequence moves down one place. The new bill joins
                 // its list only after this loop, so it keeps the number just given.
