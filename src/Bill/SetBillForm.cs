@@ -621,35 +621,6 @@ namespace FenteTec.Bill
             this.dataGridViewSelectedBill.Rows.Insert(nRow - 1, row);
         }
 
-        private void InsertCurSelTypeExistedBill()
-        {
-            SElementTypeBillData element;
-            if (!m_IDToElementTypeBill.TryGetValue(this.m_CurSelElementType, out element))
-            {
-                return;
-            }
-
-            Dictionary<string, List<SCustomBillData>> dicBillData = element.m_CateTypeIDToBillData;
-            if (null == dicBillData)
-            {
-                return;
-            }
-            foreach (var billData in dicBillData)
-            {
-                foreach (SCustomBillData bill in billData.Value)
-                {
-                    SBillRowData rowData = new SBillRowData();
-                    rowData.strIndex = bill.nIndex.ToString();
-                    rowData.strCode = billData.Key;
-                    rowData.strName = bill.strName;
-                    rowData.strCharacter = bill.strCharacter;
-                    rowData.strUnit = bill.strUnit;
-                    rowData.strFormula = bill.strFormula;
-                    AddDataGridViewData(ref rowData);
-                }
-            }
-        }
-
         private void SortIndexColumn()
         {
             if (null == this.dataGridViewSelectedBill.CurrentCell)
@@ -713,36 +684,6 @@ namespace FenteTec.Bill
                 bResult = CLBBillLibMgr.GetInstancePtr().GetExBillDataByIndex(strIndex, ref data);
             }
             return bResult;
-        }
-
-        private void InsertCurSelectedElemnetTypeExistedBill()
-        {
-            SElementTypeBillData element;
-            if (!m_IDToElementTypeBill.TryGetValue(this.m_CurSelElementType, out element))
-            {
-                return;
-            }
-
-            Dictionary<string, List<SCustomBillData>> dicBillData = element.m_CateTypeIDToBillData;
-            if (null == dicBillData)
-            {
-                return;
-            }
-            foreach (var billData in dicBillData)
-            {
-                foreach (SCustomBillData bill in billData.Value)
-                {
-                    SBillRowData rowData = new SBillRowData();
-                    rowData.strIndex = bill.nIndex.ToString();
-                    rowData.strCode = billData.Key;
-                    rowData.strName = bill.strName;
-                    rowData.strCharacter = bill.strCharacter;
-                    rowData.strUnit = bill.strUnit;
-                    rowData.strFormula = bill.strFormula;
-                    AddDataGridViewData(ref rowData);
-                }
-            }
-
         }
 
         #endregion function
@@ -1083,8 +1024,7 @@ namespace FenteTec.Bill
             //清空datagridview，统一按照数据刷新
             this.dataGridViewSelectedBill.Rows.Clear();
 
-            InsertCurSelTypeExistedBill();
-            SortIndexColumn();
+            InsertExistedBill();
         }
 
         private void buttonDelete_Click(object sender, EventArgs e)
@@ -1191,8 +1131,7 @@ namespace FenteTec.Bill
             }
 
             this.dataGridViewSelectedBill.Rows.Clear();
-            InsertCurSelectedElemnetTypeExistedBill();
-            SortIndexColumn();
+            InsertExistedBill();
 
         }
 
