@@ -55,29 +55,29 @@ namespace FenteTec
 
             //根据dgn文件名取得待导出的pds的文件名
             string strDgnFileName = dgnFile.GetFileName();
-            int npos = strDgnFileName.LastIndexOf("\\");
+            int nSlashPos = strDgnFileName.LastIndexOf("\\");
             // Searches from the last backslash so a ".dgn" inside a folder name is never matched.
             // The longest suffix is tried first, so "a.dgn.i.dgn" gives the title "a" rather than
             // "a.dgn".
-            int nPos = strDgnFileName.IndexOf(".dgn.i.dgn", npos);//以此形式结尾的
-            if (nPos < 0)
+            int nSuffixPos = strDgnFileName.IndexOf(".dgn.i.dgn", nSlashPos);//以此形式结尾的
+            if (nSuffixPos < 0)
             {
-                nPos = strDgnFileName.IndexOf(".i.dgn", npos);
-                if (nPos < 0)
+                nSuffixPos = strDgnFileName.IndexOf(".i.dgn", nSlashPos);
+                if (nSuffixPos < 0)
                 {
-                    nPos = strDgnFileName.IndexOf(".dgn", npos);//以此形式结尾的
+                    nSuffixPos = strDgnFileName.IndexOf(".dgn", nSlashPos);//以此形式结尾的
                 }
             }
-            // Without a backslash, npos is -1 and no title can be cut, so the command ends without
+            // Without a backslash, nSlashPos is -1 and no title can be cut, so the command ends without
             // any message.
-            if (nPos < 0 || npos < 0)
+            if (nSuffixPos < 0 || nSlashPos < 0)
             {
                 return;
             }
 
-            // The title runs between the backslash and the suffix. For "C:\p\a.i.dgn", npos is 4
-            // and nPos is 6, so the length is 1 and the title is "a".
-            string title = strDgnFileName.Substring(npos + 1, nPos - npos - 1);
+            // The title runs between the backslash and the suffix. For "C:\p\a.i.dgn", nSlashPos is 4
+            // and nSuffixPos is 6, so the length is 1 and the title is "a".
+            string title = strDgnFileName.Substring(nSlashPos + 1, nSuffixPos - nSlashPos - 1);
             if (!ShowUIForUserSelected(title))
             {
                 return;
